@@ -1,0 +1,21 @@
+using System.Globalization;
+using System.Threading;
+using BizApp.Resources;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BizApp.Tests
+{
+    public class StringsTests
+    {
+        [Fact]
+        public void LocalizedStringsReadTheResourceTexts()
+        {
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+
+            Assert.Equal("Welcome", LocalizedStrings.WelcomeLabel);
+            Assert.Equal("The login failed. Please check the user name and password and try again.", LocalizedStrings.LoginFailedMessage);
+        }
+    }
+}
