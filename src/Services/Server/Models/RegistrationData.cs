@@ -8,7 +8,6 @@ namespace BizApp.Services.Server.Models
     public class RegistrationData
     {
         private string userName;
-        private string fullName;
         private string email;
         private string password;
         private string confirmPassword;
@@ -26,11 +25,7 @@ namespace BizApp.Services.Server.Models
         }
 
         [Display(Name = "Full name")]
-        public string FullName
-        {
-            get { return this.fullName; }
-            set { this.fullName = value; }
-        }
+        public string FullName { get; set; }
 
         [Required]
         [Display(Name = "Email")]
