@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.IO.IsolatedStorage;
 using BizApp.Helpers;
 using BizApp.Services.Models;
 using Xunit;
@@ -8,7 +10,7 @@ namespace BizApp.Tests
     public class LoginInfoTests
     {
         [Fact]
-        public void KeepSignedInKeepsTheLoginInfoAndItsLossForgetsIt()
+        public void KeepSignedInKeepsTheLoginInfoButThePasswordAndItsLossForgetsIt()
         {
             LoginInfo loginInfo = new LoginInfo();
             loginInfo.UserName = "ana";
@@ -18,7 +20,8 @@ namespace BizApp.Tests
 
             LoginInfo kept = IsolatedStorageHelper.GetLoginInfo();
             Assert.Equal("ana", kept.UserName);
-            Assert.Equal("secret", kept.Password);
+            Assert.Null(kept.Password);
+            Assert.Throws<KeyNotFoundException>(() => IsolatedStorageSettings.ApplicationSettings["LoginInfo.Password"]);
             Assert.True(kept.KeepSignedIn);
 
             kept.KeepSignedIn = false;

@@ -6,7 +6,7 @@ namespace BizApp.Helpers
     public class IsolatedStorageHelper
     {
         /// <summary>
-        /// Returns a LoginInfo object stored in IsolatedStorage or a blank LoginInfo object
+        /// Returns a LoginInfo object stored in IsolatedStorage, without its password, or a blank LoginInfo object
         /// </summary>
         /// <returns>LoginInfo</returns>
         public static LoginInfo GetLoginInfo()
@@ -17,7 +17,6 @@ namespace BizApp.Helpers
             try
             {
                 loginInfo.UserName = (string)settings["LoginInfo.UserName"];
-                loginInfo.Password = (string)settings["LoginInfo.Password"];
                 loginInfo.KeepSignedIn = (bool)settings["LoginInfo.KeepSignedIn"];
             }
             catch (System.Collections.Generic.KeyNotFoundException)
@@ -29,7 +28,7 @@ namespace BizApp.Helpers
         }
 
         /// <summary>
-        /// Stores the login properties in IsolatedStorage using a LoginInfo class
+        /// Stores the login properties but the password in IsolatedStorage using a LoginInfo class
         /// </summary>
         /// <param name="loginInfo"></param>
         public static void SaveLoginInfo(LoginInfo loginInfo)
@@ -39,7 +38,7 @@ namespace BizApp.Helpers
             if (loginInfo.KeepSignedIn)
             {
                 settings["LoginInfo.UserName"] = loginInfo.UserName;
-                settings["LoginInfo.Password"] = loginInfo.Password;
+                settings.Remove("LoginInfo.Password");
                 settings["LoginInfo.KeepSignedIn"] = loginInfo.KeepSignedIn;
             }
             else

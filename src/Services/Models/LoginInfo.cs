@@ -3,7 +3,7 @@ using System.ComponentModel.DataAnnotations;
 namespace BizApp.Services.Models
 {
     /// <summary>
-    /// The login properties that LoginWindow binds to and IsolatedStorageHelper keeps
+    /// The login properties that LoginWindow binds to and IsolatedStorageHelper keeps, but the password
     /// </summary>
     public class LoginInfo
     {
