@@ -92,7 +92,7 @@ namespace BizApp.Views
             {
                 // Update the local language for the application
                 ComboBoxItem selectedCulture = this.cbxLanguage.SelectedItem as ComboBoxItem;
-                Thread.CurrentThread.CurrentCulture = new CultureInfo(selectedCulture.Content.ToString()); ;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(selectedCulture.Content.ToString());
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(selectedCulture.Content.ToString());
 
                 // Update the translated resource strings
